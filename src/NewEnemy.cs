@@ -75,6 +75,7 @@ public class NewEnemy : MonoBehaviour
         anim = GetComponent<Animator>();
         anim.SetFloat("MoveVelocity", idleAnimIndex);
         agent = GetComponent<NavMeshAgent>();
+        audio = GetComponent<AudioSource>();
         InitEnemy();
         Target = GameObject.FindWithTag("Player").transform;
     }
@@ -90,12 +91,13 @@ public class NewEnemy : MonoBehaviour
                 isAlerted = true;
             }
 
-            // Leaving range stops the self-rescheduling ShootPlayer loop, but shoot stays true, so
-            // firing resumes only if something else clears it.
+            // Leaving range stops the self-rescheduling ShootPlayer loop and clears shoot, so firing
+            // resumes once the player is back in range.
             if (GetDistanceFromPoint(Target.position) >= alertRangeSniper && isAlerted)
             {
                 StopAllCoroutines();
                 isAlerted = false;
+                shoot = false;
             }
             if (isAlerted || isAlertedBySurronding)
             {
@@ -211,14 +213,14 @@ public class NewEnemy : MonoBehaviour
         return dist;
     }
 
+    int count = 0;
+
     /// <summary>
-    /// count is a local reset to 0 on each call, so count &gt; 1 is never true here and this always
-    /// returns false.
+    /// count is kept across calls, so arrival within one unit is reported from the third call on.
     /// </summary>
     bool IsDestinationReached()
     {
         bool b = false;
-        int count = 0;
         if (agent.remainingDistance <= 1f && count > 1)
         {
             b = true;

@@ -1,0 +1,6 @@
+public enum EnemyType
+{
+    Static,
+    Patrolling,
+    Sniper
+}
