@@ -40,8 +40,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 
-        public Component GetComponent(System.Type type) => components.FirstOrDefault(type.IsInstanceOfType);
-
         public T[] GetComponents<T>() => components.OfType<T>().ToArray();
 
         public static GameObject FindWithTag(string tag) => Engine.objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag);

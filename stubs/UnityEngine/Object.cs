@@ -22,18 +22,14 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) => Destroy(obj, 0);
 
-        /// <summary>Destroys a GameObject (or a component's GameObject) once t seconds of game time have passed.</summary>
-        public static void Destroy(Object obj, float t)
-        {
-            GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
-            Engine.destroyQueue.Add((go, Time.time + t));
-        }
+        /// <summary>Destroys a GameObject once t seconds of game time have passed.</summary>
+        public static void Destroy(Object obj, float t) => Engine.destroyQueue.Add(((GameObject)obj, Time.time + t));
 
         /// <summary>Copies the GameObject and its components' field values. The copy is always active, so a
         /// prefab is kept as an inactive object that nothing in the scene finds.</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject source = original as GameObject ?? (original as Component).gameObject;
+            GameObject source = original as GameObject;
             GameObject copy = new GameObject(source.name + "(Clone)");
             copy.tag = source.tag;
             foreach (Component c in source.components.Skip(1))
@@ -42,7 +38,7 @@ namespace UnityEngine
             }
             copy.transform.position = position;
             copy.transform.rotation = rotation;
-            return original is GameObject ? copy as T : copy.GetComponent(original.GetType()) as T;
+            return copy as T;
         }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
