@@ -135,10 +135,11 @@ public class NewEnemy : MonoBehaviour
                 _lookRotation = Quaternion.LookRotation(_direction);
                 transform.rotation = Quaternion.Slerp(transform.rotation, _lookRotation, Time.deltaTime * 10);
             }
-            // Entering range stops the agent and begins shooting after one second; shoot keeps
-            // this from firing again each frame.
+            // Entering range cancels a pending return to patrol, stops the agent and begins shooting
+            // after one second; shoot keeps this from firing again each frame.
             if (GetDistanceFromPoint(Target.position) <= alertRange && !shoot)
             {
+                StopAllCoroutines();
                 shoot = true;
                 isAlerted = true;
                 agent.isStopped = true;

@@ -182,6 +182,11 @@ public class GamePlayTests : GameTest
         Host.Wait(1.5f);
         Assert.Equal(97, Health);
         MovePlayer(0, 0);
+        Host.Wait(1);
+        MovePlayer(30, 40);
+        Host.Wait(3);
+        Assert.Equal(stoppedAt, patroller.position);
+        MovePlayer(0, 0);
         Host.Wait(2.5f);
         Assert.Equal(stoppedAt, patroller.position);
         Host.Wait(1);
