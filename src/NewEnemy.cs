@@ -47,7 +47,7 @@ public class NewEnemy : MonoBehaviour
     AudioSource audio;
 
     public Transform MuzzlePoint;
-    float shoottemp = 0;
+    float lastShotTime = 0;
     Transform Target;
     Vector3 moveDirection = Vector3.zero;
     Vector3 movePosition;
@@ -57,7 +57,7 @@ public class NewEnemy : MonoBehaviour
     [SerializeField] bool isAlerted;
 
     bool shoot;
-    bool isAlertedBySurronding;
+    bool isAlertedBySurrounding;
     bool isMoving;
 
     Transform targetPoint;
@@ -86,7 +86,7 @@ public class NewEnemy : MonoBehaviour
         {
             // Only a sniper that no other enemy has alerted switches itself on by distance; being
             // alerted by the surroundings keeps it firing at any range.
-            if (GetDistanceFromPoint(Target.position) <= alertRangeSniper && !isAlerted && !isAlertedBySurronding)
+            if (GetDistanceFromPoint(Target.position) <= alertRangeSniper && !isAlerted && !isAlertedBySurrounding)
             {
                 isAlerted = true;
             }
@@ -99,7 +99,7 @@ public class NewEnemy : MonoBehaviour
                 isAlerted = false;
                 shoot = false;
             }
-            if (isAlerted || isAlertedBySurronding)
+            if (isAlerted || isAlertedBySurrounding)
             {
                 _direction = (Target.position - transform.position).normalized;
                 _lookRotation = Quaternion.LookRotation(_direction);
@@ -180,7 +180,7 @@ public class NewEnemy : MonoBehaviour
                 // standing idle.
                 AlertedBySurrounding();
             }
-            if (coverPoint && isAlertedBySurronding && isMoving)
+            if (coverPoint && isAlertedBySurrounding && isMoving)
             {
                 anim.SetFloat("MoveVelocity", 4);
                 agent.speed = 2.5f;
@@ -287,7 +287,7 @@ public class NewEnemy : MonoBehaviour
         shootTarget(posShot, dir.normalized);
         movePosition = transform.position;
         moveDirection = Vector3.zero;
-        shoottemp = Time.time;
+        lastShotTime = Time.time;
         StartCoroutine(ShootPlayer(Random.Range(minOffset, maxOffset)));
     }
 
@@ -354,7 +354,7 @@ public class NewEnemy : MonoBehaviour
         {
             StopAllCoroutines();
             shoot = false;
-            isAlertedBySurronding = true;
+            isAlertedBySurrounding = true;
             isMoving = true;
             SetTargetPoint(coverPoint);
         }
@@ -363,7 +363,7 @@ public class NewEnemy : MonoBehaviour
         // distance.
         if (enemyType.Equals(EnemyType.Sniper))
         {
-            isAlertedBySurronding = true;
+            isAlertedBySurrounding = true;
         }
     }
 }
