@@ -209,9 +209,7 @@ public class NewEnemy : MonoBehaviour
 
     float GetDistanceFromPoint(Vector3 pos)
     {
-        float dist = 0f;
-        dist = Vector3.Distance(transform.position, pos);
-        return dist;
+        return Vector3.Distance(transform.position, pos);
     }
 
     int count = 0;
@@ -297,7 +295,7 @@ public class NewEnemy : MonoBehaviour
         {
             // The projectile prefab must carry EnemyBullet, or GetComponent returns null and the
             // next call throws.
-            GameObject clone = Instantiate(projectile.gameObject, position, transform.rotation) as GameObject;
+            GameObject clone = Instantiate(projectile, position, transform.rotation);
             clone.GetComponent<EnemyBullet>().SetDamageBullet(weaponDamage);
             clone.transform.forward = direction;
             Rigidbody rig = clone.GetComponent<Rigidbody>();
@@ -315,7 +313,7 @@ public class NewEnemy : MonoBehaviour
         }
         if (shootFX)
         {
-            GameObject clone = Instantiate(shootFX, position, Quaternion.identity) as GameObject;
+            GameObject clone = Instantiate(shootFX, position, Quaternion.identity);
             clone.transform.forward = direction;
             Destroy(clone, 2);
         }
@@ -331,7 +329,6 @@ public class NewEnemy : MonoBehaviour
     /// </summary>
     Transform GetNextWayPoint()
     {
-        Transform nextPoint = wayPoints.waypoints[0];
         if (wayPointIndex < wayPoints.waypoints.Count - 1)
         {
             wayPointIndex++;
@@ -340,8 +337,7 @@ public class NewEnemy : MonoBehaviour
         {
             wayPointIndex = 0;
         }
-        nextPoint = wayPoints.waypoints[wayPointIndex];
-        return nextPoint;
+        return wayPoints.waypoints[wayPointIndex];
     }
 
     /// <summary>
