@@ -24,7 +24,7 @@ public class UIGameEndScreen : UIBaseGamePlay
     /// <summary>
     /// Revive offers per screen instance; after three failures the ad path is used instead.
     /// </summary>
-    int loopoint = 0;
+    int reviveOffers = 0;
 
     bool endAd = true;
 
@@ -52,10 +52,10 @@ public class UIGameEndScreen : UIBaseGamePlay
         valueTotal.text = total.ToString();
         if (!isCompleted)
         {
-            if (IntegrationManager.Instance.HasRewardedVideo() && loopoint < 3)
+            if (IntegrationManager.Instance.HasRewardedVideo() && reviveOffers < 3)
             {
                 button2.SetActive(true);
-                loopoint++;
+                reviveOffers++;
             }
             else
             {
