@@ -129,7 +129,7 @@ public class UIGunSelection : MonoBehaviour
     /// </summary>
     void SwitchGun(int index)
     {
-        txt_GunName.text = guns[index].gunName.ToString();
+        txt_GunName.text = guns[index].gunName;
         spr_CurrentGun.sprite = guns[index].gunSprite;
         txt_GunScope.text = guns[index].gunScope;
         txt_GunClipSize.text = guns[index].gunClipSize.ToString();
@@ -180,7 +180,7 @@ public class UIGunSelection : MonoBehaviour
         }
         else
         {
-            Singleton<UIManager>.Instance.ShowPopup(UIPopupType.TwoButtonPopup, "Message", "Sorry! \n\n You don't have enough cash to purchased \n \n" + guns[gunIndex].gunName + " gun.", new KeyValuePair<string, System.Action>("OK", OnOk), new KeyValuePair<string, System.Action>("Buy $ " + guns[gunIndex].gunInAppPrice + string.Empty, DoInApp));
+            Singleton<UIManager>.Instance.ShowPopup(UIPopupType.TwoButtonPopup, "Message", "Sorry! \n\n You don't have enough cash to purchased \n \n" + guns[gunIndex].gunName + " gun.", new KeyValuePair<string, System.Action>("OK", OnOk), new KeyValuePair<string, System.Action>("Buy $ " + guns[gunIndex].gunInAppPrice, DoInApp));
         }
         Singleton<GameConfiguration>.Instance.PlayButtonSound();
     }
